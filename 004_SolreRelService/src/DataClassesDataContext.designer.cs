@@ -18,7 +18,7 @@ namespace SolreRel.Service
     #endregion
 		
 		public DataClassesDataContext() : 
-				base(global::SolreRel.Service.Properties.Settings.Default.ScheduleConnectionString3, mappingSource)
+				base(new global::SolreRel.Stubs.SqlServerStandInConnection(global::SolreRel.Service.Properties.Settings.Default.ScheduleConnectionString3), mappingSource)
 		{
 			OnCreated();
 		}
