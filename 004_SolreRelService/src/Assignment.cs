@@ -231,11 +231,11 @@ namespace SolreRel.Service
 					if ((value != null))
 					{
 						value.Assignments.Add(this);
-						this.Employee = value.User;
+						this._Employee = value.User;
 					}
 					else
 					{
-						this.Employee = default(string);
+						this._Employee = default(string);
 					}
 					this.SendPropertyChanged("Employee1");
 				}
@@ -265,11 +265,11 @@ namespace SolreRel.Service
 					if ((value != null))
 					{
 						value.Assignments.Add(this);
-						this.IBase = value.Ibase;
+						this._IBase = value.Ibase;
 					}
 					else
 					{
-						this.IBase = default(Nullable<long>);
+						this._IBase = default(Nullable<long>);
 					}
 					this.SendPropertyChanged("CustIBaseView");
 				}
@@ -299,11 +299,11 @@ namespace SolreRel.Service
 					if ((value != null))
 					{
 						value.Assignments.Add(this);
-						this.IBase = value.Ibase1;
+						this._IBase = value.Ibase1;
 					}
 					else
 					{
-						this.IBase = default(Nullable<long>);
+						this._IBase = default(Nullable<long>);
 					}
 					this.SendPropertyChanged("IBase1");
 				}
