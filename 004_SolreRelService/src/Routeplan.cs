@@ -442,6 +442,7 @@ namespace SolreRel.Service
                         {
                             rightroute = r;
                             currentminnumberofasss = r.Assignments.Count();
+                            currentmindate = r.Date;
                             dist = d;
                         }
                     }

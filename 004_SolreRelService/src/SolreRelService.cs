@@ -169,7 +169,6 @@ namespace SolreRel.Service
                                                    select av).Single();
             client.OnCreateAssignmentCallback(assignmentIBase, true);
             
-            assignmentAction(AssignmentAction.Insert, user, DateTime.Now, newAssignment);
             updateUserAction(user);
         }
 
