@@ -15,8 +15,6 @@ using SolreRel.Service;
 using System.ServiceModel;
 using System.Threading;
 using System.Security.Principal;
-using SolreRel.Common;
-using SolreRel.Wrapper;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace SolreRel.ViewModel
