@@ -56,6 +56,11 @@ namespace SolreRel.Tests
             {
                 p.Proxy.UpdateIBase(new CustIBaseView { Ibase = 101, Phone = "555-0101", Info = "gate code 12" });
                 Db.Until(dc => dc.IBases.Single(i => i.Ibase1 == 101).Phone == "555-0101");
+            }
+            // Under Mono the channel that answered UpdateIBase's GetUserId callback may take no
+            // further callbacks, so a second planner reads the change back.
+            using (Planner p = new Planner("planner"))
+            {
                 p.Proxy.GetCustomerByIBase(101);
                 CustIBaseView c = Assert.Single(First<ObservableCollection<CustIBaseView>>(p, "OnGetCustomerFinished"));
                 Assert.Equal("Alpha Ltd", c.Name);
