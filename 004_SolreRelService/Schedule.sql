@@ -97,7 +97,10 @@ SELECT c.Nr, c.Name, c.Post_code, c.City, c.Street, c.HNr,
        i.Street AS IBaseStreet, i.HNr AS IBaseHNr, i.nextMaint, ci.lat, ci.lon, i.Phone, i.Info
 FROM Customer c JOIN IBase i ON i.Customer = c.Nr JOIN City ci ON ci.ID = i.City;
 
--- An assignment with its installed base.
+-- An assignment with its installed base and customer.
 CREATE OR REPLACE VIEW AssignmentIBaseView AS
-SELECT a.Id, a.Employee, a.FromDate, a.ToDate, i.Ibase, a.Type, a.fix, a.State
-FROM Assignment a JOIN IBase i ON i.Ibase = a.IBase;
+SELECT a.Id, a.Employee, a.FromDate, a.ToDate, i.Ibase, a.Type, a.fix, a.State,
+       c.Name, i.Phone, i.Info, i.Street, i.HNr, i.Post_code, ci.City,
+       c.Street AS CStreet, c.HNr AS CHNr, c.Post_code AS CPost_code, c.City AS CCity
+FROM Assignment a JOIN IBase i ON i.Ibase = a.IBase JOIN Customer c ON c.Nr = i.Customer
+JOIN City ci ON ci.ID = i.City;
