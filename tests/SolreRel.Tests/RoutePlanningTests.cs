@@ -10,7 +10,6 @@ namespace SolreRel.Tests
     /// The rules the route planning rests on: Routeplan and Route over the test data set, where
     /// tech1 lives at Home, IBase 101 lies 1 away (Near) and IBase 102 lies 5 away (Far).
     /// </summary>
-    [Collection("server")]
     public class RoutePlanningTests
     {
         private static readonly TimeSpan Eight = TimeSpan.FromHours(8), Sixteen = TimeSpan.FromHours(16);

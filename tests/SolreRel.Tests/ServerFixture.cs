@@ -47,9 +47,6 @@ namespace SolreRel.Tests
         }
     }
 
-    [CollectionDefinition("server")]
-    public class ServerCollection : ICollectionFixture<ServerFixture> { }
-
     /// <summary>
     /// A connected planner as 003's MainViewModel joins it: a duplex channel whose callbacks
     /// are queued here for the test to wait on.
