@@ -7,6 +7,6 @@ namespace SolreRel.Service
     public enum RouteState
     {
         Routeplan = AssignmentState.proposal,
-        Routeplan_confirmed = AssignmentState.open
+        Routeplan_confirmed = AssignmentState.Open
     }
 }

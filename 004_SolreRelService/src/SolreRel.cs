@@ -362,10 +362,16 @@ namespace SolreRel.Service
         bar
 	}
 
+	/// <summary>
+	/// Done is the client's name for a proposal, which it shows faded until the plan is
+	/// acknowledged; a dropped assignment is ToDo, the same as Open.
+	/// </summary>
 	public enum AssignmentState {
-		open = 1,
+		Open = 1,
 		proposal = 2,
-		inform =3,
-		finished =4
+		Informed =3,
+		Finished =4,
+		Done = proposal,
+		ToDo = Open
 	}
 }
