@@ -6,13 +6,12 @@ namespace SolreRel.ViewModel
     /// <summary>A planner who is signed in to the server, as OnUserUpdated reports it.</summary>
     public class UserViewModel : ViewModelBase
     {
-        private MainViewModel src;
         private string _name;
         private Int32 _inactiveMinutes;
 
+        /// <summary>MainViewModel hands itself in; a user row needs nothing of it.</summary>
         public UserViewModel(MainViewModel main)
         {
-            src = main;
         }
 
         public string User { get; set; }
