@@ -297,11 +297,11 @@ namespace SolreRel.Service
             Assignment assign = (from av in dc.Assignments
                                  where av.Id == a.Id
                                  select av).Single();
-            dc.Assignments.DeleteOnSubmit(assign);
-            dc.SubmitChanges();
             IAPlanCallback client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
             string user = client.GetUserId();
             assignmentAction(AssignmentAction.Delete, user, DateTime.Now, assign);
+            dc.Assignments.DeleteOnSubmit(assign);
+            dc.SubmitChanges();
             updateUserAction(user);
         }
 
@@ -328,7 +328,7 @@ namespace SolreRel.Service
                         string username = (from e in dc.Employees
                                            where e.User == u
                                            select e.name).Single();
-                        int minutes = (lastAction[u] - DateTime.Now).Minutes;
+                        int minutes = (DateTime.Now - lastAction[u]).Minutes;
                         client.OnUserUpdated(u, username, minutes);
                     }
                 }

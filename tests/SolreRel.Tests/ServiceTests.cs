@@ -122,7 +122,7 @@ namespace SolreRel.Tests
         }
 
         [Fact]
-        public void RemoveAssignmentDeletesIt()
+        public void RemoveAssignmentDeletesItAndUndoRestoresItWithItsIBase()
         {
             Db.AddAssignment(1, 101, "tech1", Db.Monday.AddHours(8), 1);
             using (Planner p = new Planner("planner").Subscribe())
@@ -130,6 +130,11 @@ namespace SolreRel.Tests
                 p.Proxy.RemoveAssignment(new Assignment { Id = 1 });
                 Assert.Equal(new object[] { true, false }, p.Next("UndoRedoAvailable"));
                 Db.Until(dc => !dc.Assignments.Any());
+                p.Proxy.UndoRedo(true);
+                AssignmentDistr d = First<AssignmentDistr>(p, "OnAssignmentUpdate");
+                Assert.Equal(101, d.AssignIBaseView.Ibase);
+                Assert.Equal(101, d.DBAssignment.IBase);
+                Db.Until(dc => dc.Assignments.Single().IBase == 101);
             }
         }
 
