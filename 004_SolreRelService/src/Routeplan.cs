@@ -58,14 +58,13 @@ namespace SolreRel.Service
                     if (current.DayOfWeek != DayOfWeek.Saturday && current.DayOfWeek != DayOfWeek.Sunday)
                     {
                         DateTime low = new DateTime(current.Year, current.Month, current.Day, 0, 0, 0);
-                        DateTime high = new DateTime(current.Year, current.Month, current.Day, 23, 59, 59);
+                        DateTime high = low.AddDays(1);
                         Route current_route = new Route(this);
                         current_route.Date = current;
                         current_route.Technician = e;
-                        // A day's assignments are those ending strictly between 00:00:00 and
-                        // 23:59:59 of that day. An assignment ending exactly at either bound is
-                        // left out.
-                        IOrderedQueryable<Assignment> todaysRoute = from a in assignments where a.Employee == e.User && a.ToDate > low && a.ToDate < high orderby a.ToDate select a;                        
+                        // A day's assignments are those ending from 00:00:00 of that day up to,
+                        // not including, 00:00:00 of the next.
+                        IOrderedQueryable<Assignment> todaysRoute = from a in assignments where a.Employee == e.User && a.ToDate >= low && a.ToDate < high orderby a.ToDate select a;                        
                         // With no assignments that day, the route starts and ends at the
                         // technician's home city.
                         if (todaysRoute.Count() == 0) current_route.LastDestination = e.City1;
@@ -138,15 +137,15 @@ namespace SolreRel.Service
                         }
                     }
                 }
-                // If no route is empty, currentmin stays null and this call throws.
-                Assignment a = currentmin.CreateAssignmentAtEnd(cr, AssignmentState.proposal);
+                // If no route is empty, currentmin stays null and the customer stays open.
+                Assignment a = currentmin?.CreateAssignmentAtEnd(cr, AssignmentState.proposal);
                 
             }
         }
 
         /// <summary>
         /// This is a savings merge. Appending route j after route i avoids i's trip home and j's
-        /// trip out from home, minus the link from i's last stop to j's last city. Only
+        /// trip out from home, minus the link from i's last stop to j's first city. Only
         /// non-negative savings count, and the largest one is taken first.
         /// </summary>
         public void CalculateSavings()
@@ -171,10 +170,10 @@ namespace SolreRel.Service
                     {
                         Route first = routes[i];
                         Route second = routes[j];
-                        // This reads the last assignment of the second route. It throws if that
+                        // This reads the first assignment of the second route. It throws if that
                         // route has no assignments.
-                        City lastofsecond = Cities[second.Assignments[second.Assignments.Count -1].CustIBaseView.IBase1.City];
-                        savings[i, j] = first.DistFromLastHome + second.DistFromHomeToFirst - first.GetDistBetweenLastAndCity(lastofsecond);
+                        City firstofsecond = Cities[second.Assignments[0].CustIBaseView.IBase1.City];
+                        savings[i, j] = first.DistFromLastHome + second.DistFromHomeToFirst - first.GetDistBetweenLastAndCity(firstofsecond);
                         if (savings[i, j] > maxsaving && savings[i, j] >= 0)
                         {
                             startover = true;
@@ -276,8 +275,8 @@ namespace SolreRel.Service
                             // This throws for any second route that is empty, which includes
                             // routes emptied by earlier merges only if they have not yet been
                             // masked.
-                            City lastofsecond = Cities[second.Assignments[second.Assignments.Count - 1].CustIBaseView.IBase1.City];
-                            savings[i, j] = first.DistFromLastHome + second.DistFromHomeToFirst - first.GetDistBetweenLastAndCity(lastofsecond);
+                            City firstofsecond = Cities[second.Assignments[0].CustIBaseView.IBase1.City];
+                            savings[i, j] = first.DistFromLastHome + second.DistFromHomeToFirst - first.GetDistBetweenLastAndCity(firstofsecond);
                             if (savings[i, j] > maxsaving && savings[i, j] >= 0)
                             {
                                 startover = true;
@@ -429,7 +428,7 @@ namespace SolreRel.Service
                             }
                             else
                             {
-                                if (r.Date < currentmindate)
+                                if (r.Assignments.Count() == currentminnumberofasss && r.Date < currentmindate)
                                 {
                                     currentminnumberofasss = r.Assignments.Count();
                                     rightroute = r;

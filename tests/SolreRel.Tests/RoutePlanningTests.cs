@@ -55,6 +55,8 @@ namespace SolreRel.Tests
             Assignment[] all = rp.GetAllAssignments().Select(d => d.DBAssignment).ToArray();
             Assert.Equal(new long?[] { 101, 102, 101 }, all.Select(a => a.IBase));
             Assert.Equal(new[] { 0, 1, 2 }, all.Select(a => (a.FromDate - Db.Monday.AddHours(8)).Days));
+            rp.CreatePendingtours(dc.CustIBaseViews.ToList(), Db.Monday);
+            Assert.Equal(3, rp.GetAllAssignments().Length);
         }
 
         [Fact]
@@ -90,6 +92,8 @@ namespace SolreRel.Tests
             h.From = new DateTime(2027, 1, 2);
             Assert.Equal(new DateTime(2027, 1, 1), h.From);
             Assert.Equal(new DateTime(2027, 1, 4), h.To);
+            h.From = new DateTime(2023, 1, 1);
+            Assert.Equal(new DateTime(2023, 1, 2), h.To);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace SolreRel.ViewModel
             // part. Sunday is counted as day 7, so it moves back six days.
             set
             {
-                _from = value;
+                _from = value.Date;
                 if (_from.DayOfWeek != DayOfWeek.Monday)
                 {
                     DateTime x = new DateTime();
@@ -39,8 +39,11 @@ namespace SolreRel.ViewModel
             get
             {
                 // Counts from the stored start day. From a Monday (1) this adds 7, so To is the
-                // following Monday. From a January 1 that is a Thursday (4), it adds 4.
+                // following Monday. From a January 1 that is a Thursday (4), it adds 4; Sunday
+                // counts as 7.
                 int v = (int)_from.DayOfWeek;
+                if (v == 0)
+                    v = 7;
                 return _from.AddDays(8 - v);
             }
         }
