@@ -11,6 +11,8 @@ namespace SolreRel.Service
         public City LastDestination;
         public List<Assignment> Assignments;
         private Routeplan routeplan;
+        // Taken while a new Id is read and its assignment inserted, so two inserts never share one.
+        internal static readonly object IdLock = new object();
 
         public Route(Routeplan r)
         {
@@ -93,16 +95,19 @@ namespace SolreRel.Service
             a.fix = false;
             a.IBase = cust.Ibase;
             // The new Id is the table maximum plus 1, or 1 for an empty table. It is read in a
-            // separate query before inserting.
-            if (db.Assignments.Count() != 0)
-                a.Id = db.Assignments.Select(maxass => maxass.Id).Max() + 1;
-            else
-                a.Id = 1;
-            a.Type = 1;
-            a.State = (short)state;
-            Assignments.Add(a);
-            db.Assignments.InsertOnSubmit(a);
-            db.SubmitChanges();
+            // separate query before inserting, under IdLock.
+            lock (IdLock)
+            {
+                if (db.Assignments.Count() != 0)
+                    a.Id = db.Assignments.Select(maxass => maxass.Id).Max() + 1;
+                else
+                    a.Id = 1;
+                a.Type = 1;
+                a.State = (short)state;
+                Assignments.Add(a);
+                db.Assignments.InsertOnSubmit(a);
+                db.SubmitChanges();
+            }
             return a;
         }
 

@@ -249,14 +249,14 @@ namespace SolreRel.Service
                 AssignmentIBaseView assignIBase = (from aib in dc.AssignmentIBaseViews
                                                    where aib.Id == a.DBAssignment.Id
                                                    select aib).Single();
-                foreach (IAPlanCallback iac in callbacks.Values)
+                foreach (IAPlanCallback iac in callbacks.Values.ToList())
                 {
                     client = iac;
                     client.OnCreateAssignmentCallback(assignIBase, false);
                 }
             }
 
-            foreach (IAPlanCallback iac in callbacks.Values)
+            foreach (IAPlanCallback iac in callbacks.Values.ToList())
             {
                 client = iac;
                 client.OnHeatmapUpdate(hmActuals);
@@ -285,7 +285,7 @@ namespace SolreRel.Service
             var assbase = from a in dc.AssignmentIBaseViews
                           select a;
             ObservableCollection<AssignmentIBaseView> alass = new ObservableCollection<AssignmentIBaseView>(assbase.ToArray());
-            foreach ( IAPlanCallback iac in callbacks.Values )
+            foreach ( IAPlanCallback iac in callbacks.Values.ToList() )
             {
                 iac.OnGetAssignmentsFinished(alass);
             }
@@ -319,7 +319,7 @@ namespace SolreRel.Service
                 callbacks.Add(usr, client);
                 if (!lastAction.ContainsKey(usr))
                     lastAction.Add(usr, DateTime.Now);
-                foreach(string u in callbacks.Keys)
+                foreach(string u in callbacks.Keys.ToList())
                 {
                     if (u != usr)
                     {
@@ -386,7 +386,7 @@ namespace SolreRel.Service
         private void distributeOpenFailures()
         {
             IAPlanCallback callback;
-            foreach (string usr in callbacks.Keys)
+            foreach (string usr in callbacks.Keys.ToList())
             {
                 callback = callbacks[usr];
                 callback.OnOpenFailureUpdate(readOpenFailures());
@@ -429,7 +429,7 @@ namespace SolreRel.Service
             IAPlanCallback client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
             callbacks.Remove(usr);
             IAPlanCallback callback;
-            foreach (string u in callbacks.Keys)
+            foreach (string u in callbacks.Keys.ToList())
             {
                 callback = callbacks[u];
                 callback.OnUserRemoved(usr);
@@ -522,7 +522,7 @@ namespace SolreRel.Service
             AssignmentDistr assignDist = new AssignmentDistr();
             assignDist.DBAssignment = a;
 
-            lock (dc)
+            lock (Route.IdLock)
             {
                 if (dc.Assignments.Count() == 0)
                     a.Id = 1;
@@ -532,9 +532,9 @@ namespace SolreRel.Service
                     a.Id = maxId + 1;
                 }
 
+                dc.Assignments.InsertOnSubmit(a);
+                dc.SubmitChanges();
             }
-            dc.Assignments.InsertOnSubmit(a);
-            dc.SubmitChanges();
 
             IAPlanCallback client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
             string user = client.GetUserId();
@@ -547,7 +547,7 @@ namespace SolreRel.Service
             assignDist.AssignIBaseView = assignIBase;
             distributeOpenFailures();
                    
-            foreach (string usr in callbacks.Keys)
+            foreach (string usr in callbacks.Keys.ToList())
             {
                 client = callbacks[usr];
                 client.OnAssignmentUpdate(assignDist);
@@ -557,7 +557,7 @@ namespace SolreRel.Service
         public void DistributeAssignment(AssignmentDistr a, string originUser)
         {
             IAPlanCallback client;
-            foreach (string usr in callbacks.Keys)
+            foreach (string usr in callbacks.Keys.ToList())
             {
                 if (usr != originUser)
                 {
@@ -575,7 +575,8 @@ namespace SolreRel.Service
                        select assign;
             Assignment a = aRes.Single();
             if (a.Employee != aInp.Employee || a.FromDate != aInp.FromDate ||
-                a.ToDate != aInp.ToDate || a.IBase != aInp.IBase || a.State != aInp.State )
+                a.ToDate != aInp.ToDate || a.IBase != aInp.IBase || a.State != aInp.State ||
+                a.Type != aInp.Type || a.fix != aInp.fix)
             {
                 IAPlanCallback client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
                 string user = client.GetUserId();
@@ -629,7 +630,7 @@ namespace SolreRel.Service
             Message[] m = (from mes in dc.Messages
                            orderby mes.PostingDate descending
                            select mes).ToArray();
-            foreach (IAPlanCallback iac in callbacks.Values)
+            foreach (IAPlanCallback iac in callbacks.Values.ToList())
             {
                 iac.OnMessageUpdate(m);
             }
@@ -675,7 +676,7 @@ namespace SolreRel.Service
                     affectedOld.State = u.State;
                     affectedOld.ToDate = u.ToDate;
                     affectedOld.Type = u.Type;
-                    foreach (string usr in callbacks.Keys)
+                    foreach (string usr in callbacks.Keys.ToList())
                     {
                         client = callbacks[usr];
                         client.OnUndoRedo(u);
@@ -699,7 +700,7 @@ namespace SolreRel.Service
                                                   where a.Id == u.Id
                                                   select a).Single();
                         dc.Assignments.DeleteOnSubmit(affectedNew);
-                        foreach (string usr in callbacks.Keys)
+                        foreach (string usr in callbacks.Keys.ToList())
                         {
                             client = callbacks[usr];
                             client.OnUndoRedo(u);
@@ -725,7 +726,7 @@ namespace SolreRel.Service
                         AssignmentDistr assign = new AssignmentDistr();
                         assign.DBAssignment = affectedNew;
                         assign.AssignIBaseView = assignView;
-                        foreach (string usr in callbacks.Keys)
+                        foreach (string usr in callbacks.Keys.ToList())
                         {
                             client = callbacks[usr];
                             client.OnAssignmentUpdate(assign);

@@ -116,6 +116,9 @@ namespace SolreRel.Tests
             lock (calls) calls.Clear();
         }
 
+        /// <summary>Runs inside each callback, before it returns to the service.</summary>
+        public Action<string> Received;
+
         private void Add(string name, params object[] args)
         {
             lock (calls)
@@ -123,6 +126,7 @@ namespace SolreRel.Tests
                 calls.Add(Tuple.Create(name, args));
                 Monitor.PulseAll(calls);
             }
+            if (Received != null) Received(name);
         }
 
         public void OnUserUpdated(string usr, string name, int inactiveMin) { Add("OnUserUpdated", usr, name, inactiveMin); }

@@ -118,6 +118,9 @@ namespace SolreRel.Tests
                 p.Next("UndoRedoAvailable");
                 Db.Until(dc => dc.Assignments.Single().FromDate == Db.Monday.AddHours(9));
                 Assert.Equal(1, new DataClassesDataContext().AssignmentUndoRedos.Count());
+                a.fix = true;
+                p.Proxy.UpdateAssignment(a);
+                Db.Until(dc => dc.Assignments.Single().fix);
             }
         }
 
@@ -197,6 +200,19 @@ namespace SolreRel.Tests
             {
                 p.Proxy.AcknowledgeRoutePlan(false);
                 Assert.Equal(1, Assert.Single(First<ObservableCollection<AssignmentIBaseView>>(p, "OnGetAssignmentsFinished")).Id);
+            }
+        }
+
+        [Fact]
+        public void AcknowledgedRoutePlanReachesEveryPlannerWhileAnotherSubscribes()
+        {
+            using (Planner p1 = new Planner("planner").Subscribe())
+            using (Planner p2 = new Planner("planner2").Subscribe())
+            using (Planner p3 = new Planner("tech1"))
+            {
+                p1.Received = name => { if (name == "OnGetAssignmentsFinished") p3.Subscribe(); };
+                p1.Proxy.AcknowledgeRoutePlan(true);
+                p2.Next("OnGetAssignmentsFinished");
             }
         }
 
