@@ -51,14 +51,19 @@ namespace SolreRel.Client
         void updatePan(Vector val)
         {
             // The assignment canvas moves on both axes; the timeline follows only X and the staff
-            // list only Y, so the three stay aligned.
+            // list only Y, so the three stay aligned. The pan starts from the offset on screen and
+            // ends a zoom animation that still holds it.
             AssignmentCanvas.Offset += val;
+            AssignmentCanvas.BeginAnimation(ZoomableCanvas.OffsetProperty, null);
 
             Vector panForTimeline = new Vector(val.X, 0);
             TimelineCanvas.Offset += panForTimeline;
+            TimelineCanvas.BeginAnimation(ZoomableCanvas.OffsetProperty, null);
 
             Vector panForEmployees = new Vector(0, val.Y);
             EmpCanvas.Offset += panForEmployees;
+            EmpCanvas.BeginAnimation(ZoomableCanvas.OffsetProperty, null);
+            zoomTargetPos = zoomTimelineTargetPos = zoomEmpTargetPos = null;
 
             // The board may not scroll above the first row: a negative Y offset is pushed back to
             // 0 on the assignment and staff canvases together.
@@ -96,9 +101,10 @@ namespace SolreRel.Client
             TimeSpan timeForScaleAnimation = new TimeSpan(0, 0, 0, 2);
 
             Point dstOffset = new Point();
-            // Centres the assignment in the viewbox; Y is clamped at 0 like manual panning.
-            dstOffset.X = a.X - (AssignmentCanvas.ActualViewbox.Width / 2);
-            dstOffset.Y = a.Y - (AssignmentCanvas.ActualViewbox.Height / 2);
+            // Centres the assignment in the viewbox; Y is clamped at 0 like manual panning. The
+            // offset is in scaled units.
+            dstOffset.X = (a.X - (AssignmentCanvas.ActualViewbox.Width / 2)) * AssignmentCanvas.Scale;
+            dstOffset.Y = (a.Y - (AssignmentCanvas.ActualViewbox.Height / 2)) * AssignmentCanvas.Scale;
             if (dstOffset.Y < 0)
                 dstOffset.Y = 0;
 
@@ -138,8 +144,8 @@ namespace SolreRel.Client
             zoomEmpTargetPos = empOffset;
             EmpCanvas.BeginAnimation(ZoomableCanvas.OffsetProperty, panEmpAnimation);
 
-            // Distance in canvas units from the current offset to the target, measured in viewbox
-            // widths.
+            // Distance in scaled units from the current offset to the target, over the viewbox
+            // width.
             double distance = Math.Sqrt(Math.Pow(AssignmentCanvas.Offset.X - dstOffset.X, 2) +
                                         Math.Pow(AssignmentCanvas.Offset.Y - dstOffset.Y, 2));
             double relDistance = distance / AssignmentCanvas.ActualViewbox.Width;
@@ -404,7 +410,7 @@ namespace SolreRel.Client
                 // drag state is cleared.
                 draggedAssignment.SetToNextEmployee();
                 draggedAssignment.RoundMinutes();
-                draggedAssignment.Opacity = 1;
+                draggedAssignment.Opacity = draggedAssignment.State == AssignmentState.Done ? 0.5 : 1;
                 draggedAssignment.IsDragging = false;
                 drag = 0;
                 draggedAssignment = null;
@@ -462,15 +468,14 @@ namespace SolreRel.Client
                 a.State = AssignmentState.ToDo;
                 a.Model.Street = IBase.Model.IBaseStreet;
                 a.Duration = ViewModelLocator.MainStatic.DefaultAssignmentDuration;
-                // Drop position in canvas coordinates, centred on the mouse; this uses the width
-                // and height the new assignment has at this point, and the height is set only
-                // after.
-                a.X = AssignmentCanvas.Offset.X + mousePos.X - a.Width / 2;
-                a.Y = AssignmentCanvas.Offset.Y + mousePos.Y - a.Height / 2;
+                a.Height = ViewModelLocator.MainStatic.ElementHeight;
+                // Drop position in canvas coordinates, centred on the mouse with the new
+                // assignment's width and height.
+                a.X = (AssignmentCanvas.Offset.X + mousePos.X) / AssignmentCanvas.Scale - a.Width / 2;
+                a.Y = (AssignmentCanvas.Offset.Y + mousePos.Y) / AssignmentCanvas.Scale - a.Height / 2;
 
                 // Duration must be set before To is derived from From.
                 a.To = a.From.AddMinutes(a.Duration);
-                a.Height = ViewModelLocator.MainStatic.ElementHeight;
 
                 a.SetToNextEmployee();
 

@@ -14,7 +14,7 @@ namespace SolreRel.Client
     public partial class MainWindow : System.Windows.Window
     {
         private AssignmentView assignmentControl;
-        private bool pan = false;
+        private volatile bool pan = false;
         private Point startpoint;
         private Vector panvect;
 
@@ -32,7 +32,10 @@ namespace SolreRel.Client
             //Start Pos til drag
             startpoint = new Point();
 
-            var Host = Dns.GetHostEntry("www.google.com");
+            // Without network or name resolution the lookup fails; the map then serves from its
+            // cache.
+            try { var Host = Dns.GetHostEntry("www.google.com"); }
+            catch (System.Net.Sockets.SocketException) { }
             // Initialisér kort
             GMapControl.Manager.Mode = GMap.NET.AccessMode.ServerAndCache;
             GMap.NET.GMaps.Instance.Mode = GMap.NET.AccessMode.ServerAndCache;
@@ -128,6 +131,7 @@ namespace SolreRel.Client
 
             ThreadStart threadStart = new ThreadStart(doPanning);
             Thread t1 = new Thread(threadStart);
+            t1.IsBackground = true;
 
             IInputElement e2 = (IInputElement)sender;
             Point point = e.GetPosition(e2);
@@ -135,6 +139,8 @@ namespace SolreRel.Client
             // doPanning first checks it; otherwise the loop could exit at once and no pan vector
             // would be sent.
             setPaning(sender, point);
+            // Captured, so the button-up reaches the ellipse even when released outside it.
+            ((UIElement)sender).CaptureMouse();
 
             t1.Start(); //Thread til drag
 
@@ -176,6 +182,7 @@ namespace SolreRel.Client
         private void Ellipse_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             pan = false;
+            ((UIElement)sender).ReleaseMouseCapture();
         }
 
         private void doPanning()
