@@ -136,7 +136,7 @@ namespace SolreRel.ViewModel
                     isDragging = value;
                     if (isDragging)
                         Opacity = 0.7;
-                    else Opacity = 1;
+                    else Opacity = state == AssignmentState.Done ? 0.5 : 1;
                     RaisePropertyChanged("IsDragging");
                     RaisePropertyChanged("ZIndex");
                 }
@@ -249,7 +249,7 @@ namespace SolreRel.ViewModel
                     // plus 2 more if the column count passes Friday. Example: StartDate on a
                     // Thursday, x = 1200 at 560 px gives 2 columns, 80 px left. 4 + 2 > 5, so 4
                     // days are added (Monday), plus 80 minutes.
-                    if (pixel > 0)
+                    if (pixel >= 0)
                     {
                         days = Math.Floor(pixel);
                         modpixel = x - days * daypixel;
@@ -429,7 +429,7 @@ namespace SolreRel.ViewModel
             if (min != 60)
                 From = new DateTime(From.Year, From.Month, From.Day, From.Hour, min, 0);
             else
-                From = new DateTime(From.Year, From.Month, From.Day, From.Hour + 1, 0, 0);
+                From = new DateTime(From.Year, From.Month, From.Day, From.Hour, 0, 0).AddHours(1);
         }
         public Assignment GetAssignmentObject()
         {
@@ -480,12 +480,13 @@ namespace SolreRel.ViewModel
                     var end = value.Substring(value.IndexOf("-") + 1);
                     var from = TimeSpan.Parse(start);
                     var to = TimeSpan.Parse(end);
-                    // To is set first, which makes Duration the gap to the current From. The From
-                    // setter then sets To again as the new From plus that Duration.
-                    To = new DateTime(To.Year, To.Month, To.Day, to.Hours, to.Minutes, 0);
+                    // From is set first, which moves To by the old Duration; To then takes the
+                    // entered end, which sets Duration.
+                    var todate = new DateTime(To.Year, To.Month, To.Day, to.Hours, to.Minutes, 0);
                     var fromdate = new DateTime(From.Year, From.Month, From.Day, from.Hours, from.Minutes, 0);
-                    RaisePropertyChanged("ShortTimeString");
                     From = fromdate;
+                    To = todate;
+                    RaisePropertyChanged("ShortTimeString");
                 }
 
             }
@@ -501,8 +502,9 @@ namespace SolreRel.ViewModel
                 // DateTime.Parse follows the current culture and throws on bad text. Only the date
                 // part is taken; the times stay.
                 var fromdate = DateTime.Parse(value);
-                To = new DateTime(fromdate.Year, fromdate.Month, fromdate.Day, To.Hour, To.Minute, To.Second);
+                var todate = new DateTime(fromdate.Year, fromdate.Month, fromdate.Day, To.Hour, To.Minute, To.Second);
                 From = new DateTime(fromdate.Year, fromdate.Month, fromdate.Day, From.Hour, From.Minute, From.Second);
+                To = todate;
                 RaisePropertyChanged("FromDateText");
             }
         }

@@ -235,6 +235,7 @@ namespace SolreRel.ViewModel
             {
                 _openFailureCollView = value;
                 this.RaisePropertyChanged("OpenFailureCollectionView");
+                this.RaisePropertyChanged("NumberOpenFailures");
             }
         }
 
@@ -425,9 +426,8 @@ namespace SolreRel.ViewModel
                 CustIBaseViewModel c = (CustIBaseViewModel)this.CustomerCollectionView.CurrentItem;
                 if (c != null)
                 {
-                    // Single throws unless the current customer holds exactly one assignment with
-                    // this id.
-                    AssignmentViewModel a = c.AssignmentViewmodels.Where(m => m.Model.Id == av.Model.Id).Single();
+                    // A current customer that does not hold this id has nothing to remove.
+                    AssignmentViewModel a = c.AssignmentViewmodels.Where(m => m.Model.Id == av.Model.Id).SingleOrDefault();
                     c.AssignmentViewmodels.Remove(a);
                 }
 
@@ -660,8 +660,8 @@ namespace SolreRel.ViewModel
         }
 
         /// <summary>
-        /// All calls before and after a failing one are skipped silently, because every exception
-        /// is swallowed. Most results arrive later through callbacks.
+        /// The calls after a failing one are skipped, and the user is shown the error. Most
+        /// results arrive later through callbacks.
         /// </summary>
         public void LoadData()
         {
@@ -673,8 +673,9 @@ namespace SolreRel.ViewModel
                 proxy.Subscribe(WindowsIdentity.GetCurrent().Name);
                 proxy.GetOpenFailures();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
             }
         }
 
@@ -950,8 +951,7 @@ namespace SolreRel.ViewModel
                         avm2.PropertyChanged += this.Assignment_PropertyChanged;
                         newass.Add(avm2);
                         // The previously selected assignment is carried into the new result so its
-                        // list can keep the selection. The variable is not reset per customer, so
-                        // a later customer's list may also move to it.
+                        // list can keep the selection. Only the list that holds it moves to it.
                         if (this._actualSelectedAssignment != null)
                         {
                             if (avm2.Model.Id == this._actualSelectedAssignment.Model.Id)
@@ -962,7 +962,7 @@ namespace SolreRel.ViewModel
                     }
                 }
                 avm.AssignmentCollectionView = new ListCollectionView(newass);
-                if (av != null)
+                if (av != null && newass.Contains(av))
                     avm.AssignmentCollectionView.MoveCurrentTo(av);
 
                 avm.AssignmentCollectionView.CurrentChanged += this.AssignmentCollectionView_CurrentChanged;
@@ -1027,6 +1027,7 @@ namespace SolreRel.ViewModel
         {
             ViewModelLocator.MainStatic.Assignments.Clear();
             ViewModelLocator.MainStatic.Assignmentdict.Clear();
+            ViewModelLocator.MainStatic.TimelineData.Clear();
             
             generateBackgroundLines();
             
@@ -1047,30 +1048,37 @@ namespace SolreRel.ViewModel
             // Set for the whole callback, so the remove below does not tell the server again and
             // the property changes are not sent back as new edits.
             this._undohelp = true;
-            // Action 2 moves an existing assignment back to its stored values. An undone action 1
-            // or a redone action 3 removes it locally. Any other combination changes nothing here.
-            if (a.Action == 2)
+            try
             {
-                //transfer operation
-                AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
-                avm.Employee = ViewModelLocator.MainStatic.Employeedict[a.Emplyoee];
-                avm.Fix = a.Fix;
-                avm.From = a.FromDate;
-                avm.Model.Ibase = (Int64)a.IBase;
-                avm.State = (AssignmentState)a.State;
-                avm.To = a.ToDate;
-                avm.Type = a.Type;
-                avm.SetToNextEmployee();
-            }
-            else
-            {
-                if ((a.Undo && a.Action == 1) || (!a.Undo && a.Action == 3))
+                // Action 2 moves an existing assignment back to its stored values. An undone
+                // action 1 or a redone action 3 removes it locally. Any other combination changes
+                // nothing here.
+                if (a.Action == 2)
                 {
+                    //transfer operation
                     AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
-                    this.executeRemoveAssignmentCommand(avm);
+                    avm.Employee = ViewModelLocator.MainStatic.Employeedict[a.Emplyoee];
+                    avm.Fix = a.Fix;
+                    avm.From = a.FromDate;
+                    avm.Model.Ibase = (Int64)a.IBase;
+                    avm.State = (AssignmentState)a.State;
+                    avm.To = a.ToDate;
+                    avm.Type = a.Type;
+                    avm.SetToNextEmployee();
+                }
+                else
+                {
+                    if ((a.Undo && a.Action == 1) || (!a.Undo && a.Action == 3))
+                    {
+                        AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
+                        this.executeRemoveAssignmentCommand(avm);
+                    }
                 }
             }
-            this._undohelp = false;
+            finally
+            {
+                this._undohelp = false;
+            }
         }
         private Boolean _distributedAssignment = false;
         public void OnAssignmentUpdate(AssignmentDistr a)
@@ -1081,65 +1089,71 @@ namespace SolreRel.ViewModel
                 AssignmentViewModel av;
                 AssignmentViewModel av2 = null;
                 this._distributedAssignment = true;
-                // A known id is updated in place. Its copy in the current customer list, if any,
-                // is collected so it can be mirrored below. An unknown id is created and
-                // registered in both the dictionary and the customer list.
-                if (ViewModelLocator.MainStatic.Assignmentdict.ContainsKey(a.DBAssignment.Id))
+                try
                 {
-                    av = ViewModelLocator.MainStatic.Assignmentdict[a.DBAssignment.Id];
-                    av.Y = a.Y;
-                    av.Opacity = a.Opacity;
-                    foreach (CustIBaseViewModel item in Customers)
+                    // A known id is updated in place. Its copy in the current customer list, if
+                    // any, is collected so it can be mirrored below. An unknown id is created and
+                    // registered in both the dictionary and the customer list.
+                    if (ViewModelLocator.MainStatic.Assignmentdict.ContainsKey(a.DBAssignment.Id))
                     {
-                        CustIBaseViewModel c = (CustIBaseViewModel)item;
-                        if ( c.Model.Ibase == av.Model.Ibase)
+                        av = ViewModelLocator.MainStatic.Assignmentdict[a.DBAssignment.Id];
+                        av.Y = a.Y;
+                        av.Opacity = a.Opacity;
+                        foreach (CustIBaseViewModel item in Customers)
                         {
-                            foreach (AssignmentViewModel ass in c.AssignmentViewmodels)
+                            CustIBaseViewModel c = (CustIBaseViewModel)item;
+                            if ( c.Model.Ibase == av.Model.Ibase)
                             {
-                                if (ass.Model.Id == av.Model.Id)
+                                foreach (AssignmentViewModel ass in c.AssignmentViewmodels)
                                 {
-                                    av2 = ass;
+                                    if (ass.Model.Id == av.Model.Id)
+                                    {
+                                        av2 = ass;
+                                    }
                                 }
                             }
                         }
                     }
-                }
-                else
-                {
-                    av = new AssignmentViewModel(this, a.AssignIBaseView);
-                    av.Model.Id = a.DBAssignment.Id;
-                    av.Model.Ibase = (Int64)a.DBAssignment.IBase;
-                    av.PropertyChanged += this.Assignment_PropertyChanged;
-                    ViewModelLocator.MainStatic.Assignmentdict.Add(a.DBAssignment.Id, av);
-                    ViewModelLocator.MainStatic.Assignments.Add(av);
-                    foreach (CustIBaseViewModel item in Customers)
+                    else
                     {
-                        CustIBaseViewModel c = (CustIBaseViewModel)item;
-                        if (c.Model.Ibase == av.Model.Ibase)
+                        av = new AssignmentViewModel(this, a.AssignIBaseView);
+                        av.Model.Id = a.DBAssignment.Id;
+                        av.Model.Ibase = (Int64)a.DBAssignment.IBase;
+                        av.PropertyChanged += this.Assignment_PropertyChanged;
+                        ViewModelLocator.MainStatic.Assignmentdict.Add(a.DBAssignment.Id, av);
+                        ViewModelLocator.MainStatic.Assignments.Add(av);
+                        foreach (CustIBaseViewModel item in Customers)
                         {
-                            c.AssignmentViewmodels.Add(av);
+                            CustIBaseViewModel c = (CustIBaseViewModel)item;
+                            if (c.Model.Ibase == av.Model.Ibase)
+                            {
+                                c.AssignmentViewmodels.Add(av);
+                            }
                         }
                     }
+                    av.From = a.DBAssignment.FromDate;
+                    av.To = a.DBAssignment.ToDate;
+                    av.Model.fix = a.DBAssignment.fix;
+                    // Throws if the employee user is not among the loaded technicians.
+                    av.Employee = ViewModelLocator.MainStatic.Employeedict[a.DBAssignment.Employee];
+                    // A Y of 0 means the assignment has no row yet, so it is placed on its
+                    // employee's row.
+                    if (av.Y == 0)
+                    {
+                        av.SetToNextEmployee();
+                    }
+                    if (av2 != null)
+                    {
+                        av2.From = av.From;
+                        av2.To = av.To;
+                        av2.Employee = av.Employee;
+                        av2.Model.fix = av.Model.fix;
+                    }
                 }
-                av.From = a.DBAssignment.FromDate;
-                av.To = a.DBAssignment.ToDate;
-                av.Model.fix = a.DBAssignment.fix;
-                // Throws if the employee user is not among the loaded technicians.
-                av.Employee = ViewModelLocator.MainStatic.Employeedict[a.DBAssignment.Employee];
-                // A Y of 0 means the assignment has no row yet, so it is placed on its employee's
-                // row.
-                if (av.Y == 0)
+                finally
                 {
-                    av.SetToNextEmployee();
+                    this._distributedAssignment = false;
                 }
-                if (av2 != null)
-                {
-                    av2.From = av.From;
-                    av2.To = av.To;
-                    av2.Employee = av.Employee;
-                    av2.Model.fix = av.Model.fix;
-                }
-                this._distributedAssignment = false;
             }
         }
 
@@ -1288,11 +1302,11 @@ namespace SolreRel.ViewModel
             msg.PostingDate = m.PostingDate;
             msg.ValidTo = m.ValidTo;
             msg.id = m.ID;
-            // An empty id means the message is not yet stored, so it is inserted with a new id.
-            // Otherwise it is updated.
+            // An empty id means the message is not yet stored, so it is inserted with a new id,
+            // which the view model keeps. Otherwise it is updated.
             if (m.ID == Guid.Empty)
             {
-                msg.id = Guid.NewGuid();
+                msg.id = m.ID = Guid.NewGuid();
                 proxy.InsertMessage(msg);
             }
             else
@@ -1358,6 +1372,7 @@ namespace SolreRel.ViewModel
                                     {
                                         isSelectedCustomer = true;
                                         CustomerCollectionView.MoveCurrentTo(item);
+                                        current = item;
                                     }
                                 }
                             }
