@@ -17,7 +17,6 @@ namespace SolreRel.Server
             tcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
             myServiceHost.AddServiceEndpoint(typeof(IAPlanService), tcpBinding, "net.tcp://localhost:9000/srv");
             myServiceHost.Open();
-            SolreRelService Service = new SolreRelService();
             // The host keeps serving requests until Enter is pressed; Close then waits for
             // in-flight calls before shutting down.
             Console.ReadLine();
