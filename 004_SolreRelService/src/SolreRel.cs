@@ -38,10 +38,9 @@ namespace SolreRel.Service
 		private System.Nullable<long> _IBase;
 		
 		/// <summary>
-		/// The spelling matches the Storage value and the Emplyoee property. Renaming it alone
-		/// breaks the mapping.
+		/// The column keeps its stored spelling, Emplyoee; the Column attribute names it.
 		/// </summary>
-		private string _Emplyoee;
+		private string _Employee;
 		
 		private short _Type;
 		
@@ -205,7 +204,7 @@ namespace SolreRel.Service
 		}
 		
 		/// <summary>
-		/// The only nullable column besides Emplyoee. A null IBase is sent and stored as SQL NULL.
+		/// The only nullable column besides Employee. A null IBase is sent and stored as SQL NULL.
 		/// </summary>
 		[global::System.Runtime.Serialization.DataMemberAttribute(Order=8)]
 		[Column(Storage="_IBase", DbType="BigInt")]
@@ -227,20 +226,20 @@ namespace SolreRel.Service
 		}
 		
 		[global::System.Runtime.Serialization.DataMemberAttribute(Order=9)]
-		[Column(Storage="_Emplyoee", DbType="VarChar(50)")]
-		public string Emplyoee
+		[Column(Name="Emplyoee", Storage="_Employee", DbType="VarChar(50)")]
+		public string Employee
 		{
 			get
 			{
-				return this._Emplyoee;
+				return this._Employee;
 			}
 			set
 			{
-				if ((this._Emplyoee != value))
+				if ((this._Employee != value))
 				{
 					this.SendPropertyChanging();
-					this._Emplyoee = value;
-					this.SendPropertyChanged("Emplyoee");
+					this._Employee = value;
+					this.SendPropertyChanged("Employee");
 				}
 			}
 		}

@@ -180,7 +180,7 @@ namespace SolreRel.Service
             act_undoredo.ActionDate = actiondate;
             act_undoredo.ActionUser = usr;
             act_undoredo.Undo = true;
-            act_undoredo.Emplyoee = a.Employee;
+            act_undoredo.Employee = a.Employee;
             act_undoredo.Fix = a.fix;
             act_undoredo.FromDate = a.FromDate;
             act_undoredo.IBase = a.IBase;
@@ -669,7 +669,7 @@ namespace SolreRel.Service
                     affectedNew.ToDate = affectedOld.ToDate;
                     affectedNew.Type = affectedOld.Type;
 
-                    affectedOld.Employee = u.Emplyoee;
+                    affectedOld.Employee = u.Employee;
                     affectedOld.fix = u.Fix;
                     affectedOld.FromDate = u.FromDate;
                     affectedOld.IBase = u.IBase;
@@ -683,7 +683,7 @@ namespace SolreRel.Service
                     }
 
                     u.Undo = !undo;
-                    u.Emplyoee = affectedNew.Employee;
+                    u.Employee = affectedNew.Employee;
                     u.Fix = affectedNew.fix;
                     u.FromDate = affectedNew.FromDate;
                     u.IBase = affectedNew.IBase;
@@ -710,7 +710,7 @@ namespace SolreRel.Service
                     {
                         Assignment affectedNew = new Assignment();
                         affectedNew.Id = u.Id;
-                        affectedNew.Employee = u.Emplyoee;
+                        affectedNew.Employee = u.Employee;
                         affectedNew.fix = u.Fix;
                         affectedNew.FromDate = u.FromDate;
                         affectedNew.IBase = u.IBase;

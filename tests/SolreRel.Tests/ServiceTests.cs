@@ -137,6 +137,7 @@ namespace SolreRel.Tests
                 AssignmentDistr d = First<AssignmentDistr>(p, "OnAssignmentUpdate");
                 Assert.Equal(101, d.AssignIBaseView.Ibase);
                 Assert.Equal(101, d.DBAssignment.IBase);
+                Assert.Equal("tech1", d.DBAssignment.Employee);
                 Db.Until(dc => dc.Assignments.Single().IBase == 101);
             }
         }

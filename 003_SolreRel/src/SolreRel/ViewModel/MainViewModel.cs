@@ -1057,7 +1057,7 @@ namespace SolreRel.ViewModel
                 {
                     //transfer operation
                     AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
-                    avm.Employee = ViewModelLocator.MainStatic.Employeedict[a.Emplyoee];
+                    avm.Employee = ViewModelLocator.MainStatic.Employeedict[a.Employee];
                     avm.Fix = a.Fix;
                     avm.From = a.FromDate;
                     avm.Model.Ibase = (Int64)a.IBase;
