@@ -29,7 +29,7 @@ namespace SolreRel.Service {
 		void OnAssignmentUpdate(AssignmentDistr a);
 
 		[OperationContract(IsOneWay = true)]
-		void OnCreateAssignmentCallback(AssignmentIBaseView a, bool panToAssignemnt);
+		void OnCreateAssignmentCallback(AssignmentIBaseView a, bool panToAssignment);
 
 		[OperationContract(IsOneWay = true)]
 		void OnOpenFailureUpdate(System.Collections.ObjectModel.ObservableCollection<CustIBaseView> failures);

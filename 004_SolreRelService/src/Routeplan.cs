@@ -11,7 +11,7 @@ namespace SolreRel.Service
         private double[,] savings;
 
         public int AssignmentDuration;
-        public int RoutesPerDay;
+        public int AssignmentsPerRoute;
         public DateTime FromDate;
         public DateTime EndDate;
         public TimeSpan FromTime;
@@ -26,7 +26,7 @@ namespace SolreRel.Service
                 Cities.Add(c.ID, c);
             }
             AssignmentDuration = 90;
-            RoutesPerDay = 5;
+            AssignmentsPerRoute = 5;
             FromDate = fromDate;
             EndDate = endDate;
             FromTime = fromTime;
@@ -34,10 +34,10 @@ namespace SolreRel.Service
             routes = new List<Route>();
         }
         
-        public Routeplan(int assignmentduration, int routesperday, DateTime fromdate, DateTime enddate, TimeSpan fromtime, TimeSpan endtime):this(fromdate, enddate, fromtime, endtime)
+        public Routeplan(int assignmentduration, int assignmentsperroute, DateTime fromdate, DateTime enddate, TimeSpan fromtime, TimeSpan endtime):this(fromdate, enddate, fromtime, endtime)
         {
             AssignmentDuration = assignmentduration;
-            RoutesPerDay = routesperday;
+            AssignmentsPerRoute = assignmentsperroute;
         }
                 
         /// <summary>
@@ -138,7 +138,7 @@ namespace SolreRel.Service
                     }
                 }
                 // If no route is empty, currentmin stays null and the customer stays open.
-                Assignment a = currentmin?.CreateAssignmentAtEnd(cr, AssignmentState.proposal);
+                currentmin?.CreateAssignmentAtEnd(cr, AssignmentState.proposal);
                 
             }
         }
@@ -204,7 +204,7 @@ namespace SolreRel.Service
                     Route first = routes[i];
                     Route second = routes[j];
                     //lets check the number of assignments
-                    if (first.Assignments.Count + second.Assignments.Count <= RoutesPerDay)
+                    if (first.Assignments.Count + second.Assignments.Count <= AssignmentsPerRoute)
                     {
                         //insert all assignments
                         first.InsertAssignments(second.Assignments);
@@ -303,7 +303,7 @@ namespace SolreRel.Service
                     Route first = routes[i];
                     Route second = routes[j];
                     //lets check the number of assignments
-                    if (first.Assignments.Count + second.Assignments.Count <= RoutesPerDay)
+                    if (first.Assignments.Count + second.Assignments.Count <= AssignmentsPerRoute)
                     {
                         //insert all assignments
                         first.InsertAssignments(second.Assignments);
@@ -335,7 +335,7 @@ namespace SolreRel.Service
                 {
                     if (r.Assignments.Count != 0)
                     {
-                        DateTime lastdatewitoutassignments = DateTime.MaxValue;
+                        DateTime lastdatewithoutassignments = DateTime.MaxValue;
                         Route lastroutewithoutassignments = null;
                         // The chosen empty route is the last matching one in list order, not
                         // necessarily the latest date before r.
@@ -345,7 +345,7 @@ namespace SolreRel.Service
                             {
                                 if (i.Assignments.Count == 0 && r.Date > i.Date)
                                 {
-                                    lastdatewitoutassignments = i.Date;
+                                    lastdatewithoutassignments = i.Date;
                                     lastroutewithoutassignments = i;
                                     changeDone = true;
                                 }
@@ -353,7 +353,7 @@ namespace SolreRel.Service
                         }
                         // This test is true whenever an empty earlier route was found, because the
                         // date stays MaxValue otherwise.
-                        if (r.Date > lastdatewitoutassignments)
+                        if (r.Date > lastdatewithoutassignments)
                         {
                             lastroutewithoutassignments.InsertAssignments(r.Assignments);
                             r.Assignments = new List<Assignment>();
@@ -398,39 +398,38 @@ namespace SolreRel.Service
 
         public Assignment CreateAssignment(CustIBaseView cust)
         {
-            Assignment a = new Assignment();
             Route rightroute = null;     
             double dist = double.MaxValue;     
             DataClassesDataContext db = new DataClassesDataContext();
             // The customer is reloaded by Ibase. Single throws unless exactly one row matches.
             CustIBaseView row = db.CustIBaseViews.Where(cu => cu.Ibase == cust.Ibase).Single();
 
-            int currentminnumberofasss = 0;
+            int currentminnumberofassignments = 0;
             DateTime currentmindate=DateTime.MaxValue;
             foreach (Route r in routes)
             {
                 City c = row.IBase1.City1;
                 double d = r.GetDistBetweenLastAndCity(c);
-                // Only routes below RoutesPerDay assignments are candidates. The nearest one wins.
+                // Only routes below AssignmentsPerRoute assignments are candidates. The nearest one wins.
                 // On a tie, the fuller route wins, then the earlier date.
-                if (r.Assignments.Count() < RoutesPerDay)
+                if (r.Assignments.Count() < AssignmentsPerRoute)
                 {                    
                     if (d <= dist)
                     {                       
                         if (d == dist)
                         {
-                            if (r.Assignments.Count() > currentminnumberofasss)
+                            if (r.Assignments.Count() > currentminnumberofassignments)
                             {
-                                currentminnumberofasss = r.Assignments.Count();
+                                currentminnumberofassignments = r.Assignments.Count();
                                 rightroute = r;
                                 currentmindate = r.Date;
                                 dist = d;
                             }
                             else
                             {
-                                if (r.Assignments.Count() == currentminnumberofasss && r.Date < currentmindate)
+                                if (r.Assignments.Count() == currentminnumberofassignments && r.Date < currentmindate)
                                 {
-                                    currentminnumberofasss = r.Assignments.Count();
+                                    currentminnumberofassignments = r.Assignments.Count();
                                     rightroute = r;
                                     currentmindate = r.Date;
                                     dist = d;
@@ -440,7 +439,7 @@ namespace SolreRel.Service
                         else
                         {
                             rightroute = r;
-                            currentminnumberofasss = r.Assignments.Count();
+                            currentminnumberofassignments = r.Assignments.Count();
                             currentmindate = r.Date;
                             dist = d;
                         }
@@ -449,8 +448,7 @@ namespace SolreRel.Service
                 }
             }
             // If every route is full, rightroute stays null and this call throws.
-            a = rightroute.CreateAssignmentAtEnd(row, AssignmentState.proposal);
-            return a;
+            return rightroute.CreateAssignmentAtEnd(row, AssignmentState.proposal);
         }
 
        

@@ -60,7 +60,7 @@ namespace SolreRel.Tests
         }
 
         [Fact]
-        public void SavingsMergeNoMoreThanRoutesPerDay()
+        public void SavingsMergeNoMoreThanAssignmentsPerRoute()
         {
             Routeplan rp = new Routeplan(90, 1, Db.Monday, Db.Monday.AddDays(1), Eight, Sixteen);
             rp.GenerateRoutes(dc.Assignments);

@@ -135,7 +135,7 @@ namespace SolreRel.Tests
         public void OnGetAssignmentsFinished(System.Collections.ObjectModel.ObservableCollection<AssignmentIBaseView> assignments) { Add("OnGetAssignmentsFinished", assignments); }
         public void OnGetEmployeesFinished(System.Collections.ObjectModel.ObservableCollection<Employee> employees, Regiogroup[] regiogroups) { Add("OnGetEmployeesFinished", employees, regiogroups); }
         public void OnAssignmentUpdate(AssignmentDistr a) { Add("OnAssignmentUpdate", a); }
-        public void OnCreateAssignmentCallback(AssignmentIBaseView a, bool panToAssignemnt) { Add("OnCreateAssignmentCallback", a, panToAssignemnt); }
+        public void OnCreateAssignmentCallback(AssignmentIBaseView a, bool panToAssignment) { Add("OnCreateAssignmentCallback", a, panToAssignment); }
         public void OnOpenFailureUpdate(System.Collections.ObjectModel.ObservableCollection<CustIBaseView> failures) { Add("OnOpenFailureUpdate", failures); }
         public void OnHeatmapUpdate(SolreRel.ViewModel.HeatMapViewModel[] hm) { Add("OnHeatmapUpdate", new object[] { hm }); }
         public void OnRouteplanFinished() { Add("OnRouteplanFinished"); }

@@ -20,17 +20,16 @@ namespace SolreRel.ViewModel
                 _from = value.Date;
                 if (_from.DayOfWeek != DayOfWeek.Monday)
                 {
-                    DateTime x = new DateTime();
-                    int v = (int)_from.DayOfWeek;
-                    if (v == 0)
-                        v = 7;
-                    x = _from.AddDays(((v * -1) + 1));
+                    int day = (int)_from.DayOfWeek;
+                    if (day == 0)
+                        day = 7;
+                    DateTime monday = _from.AddDays(((day * -1) + 1));
                     // If that Monday falls in the previous year, January 1 of the given year is
                     // used instead, so the week never crosses a year start.
-                    if (x.Year != _from.Year)
+                    if (monday.Year != _from.Year)
                         _from = new DateTime(_from.Year, 1, 1);
                     else
-                        _from = new DateTime(x.Year, x.Month, x.Day);
+                        _from = new DateTime(monday.Year, monday.Month, monday.Day);
                 }
             }
         }
@@ -41,10 +40,10 @@ namespace SolreRel.ViewModel
                 // Counts from the stored start day. From a Monday (1) this adds 7, so To is the
                 // following Monday. From a January 1 that is a Thursday (4), it adds 4; Sunday
                 // counts as 7.
-                int v = (int)_from.DayOfWeek;
-                if (v == 0)
-                    v = 7;
-                return _from.AddDays(8 - v);
+                int day = (int)_from.DayOfWeek;
+                if (day == 0)
+                    day = 7;
+                return _from.AddDays(8 - day);
             }
         }
 
@@ -58,8 +57,7 @@ namespace SolreRel.ViewModel
                 System.Globalization.Calendar myCal = myCI.Calendar;
                 System.Globalization.CalendarWeekRule myCWR = myCI.DateTimeFormat.CalendarWeekRule;
                 DayOfWeek myFirstDOW = myCI.DateTimeFormat.FirstDayOfWeek;
-                int weekNum = myCal.GetWeekOfYear(From, myCWR, myFirstDOW);
-                return weekNum;
+                return myCal.GetWeekOfYear(From, myCWR, myFirstDOW);
             }
         }
        
@@ -84,7 +82,6 @@ namespace SolreRel.ViewModel
                 if (NumberOfCustomers == 0) return new SolidColorBrush(Colors.White);
                 else
                 {
-                    SolidColorBrush brush = new SolidColorBrush();
                     Color c = new Color();
                     c.A = 255;
                     c.R = 255;
