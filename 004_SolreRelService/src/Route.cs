@@ -32,8 +32,8 @@ namespace SolreRel.Service
                 if (Assignments.Count != 0) ass.FromDate = Assignments[Assignments.Count() - 1].ToDate;
                 else ass.FromDate = new DateTime(Date.Year, Date.Month, Date.Day, routeplan.FromTime.Hours, routeplan.FromTime.Minutes, 0);
                 ass.ToDate = ass.FromDate.AddMinutes(routeplan.AssignmentDuration);
-                // Inserted assignments get state 2 and are reassigned to this route's technician.
-                ass.State = 2;
+                // Inserted assignments become proposals and are reassigned to this route's technician.
+                ass.State = (int)AssignmentState.proposal;
                 ass.Employee = Technician.User;
                 Assignments.Add(ass);
             }
@@ -91,7 +91,7 @@ namespace SolreRel.Service
             else a.FromDate = new DateTime(Date.Year, Date.Month, Date.Day, routeplan.FromTime.Hours, routeplan.FromTime.Minutes, 0);
             a.ToDate = a.FromDate.AddMinutes(routeplan.AssignmentDuration);
             a.Employee = Technician.User;
-            // New assignments are never fixed, and their type is always 1.
+            // New assignments are never fixed, and their type is always maintenance.
             a.fix = false;
             a.IBase = cust.Ibase;
             // The new Id is the table maximum plus 1, or 1 for an empty table. It is read in a
@@ -102,7 +102,7 @@ namespace SolreRel.Service
                     a.Id = db.Assignments.Select(maxass => maxass.Id).Max() + 1;
                 else
                     a.Id = 1;
-                a.Type = 1;
+                a.Type = (short)AssignmentType.maintenance;
                 a.State = (short)state;
                 Assignments.Add(a);
                 db.Assignments.InsertOnSubmit(a);

@@ -124,10 +124,9 @@ namespace SolreRel.Service
             DataLoadOptions lo = new DataLoadOptions();
             lo.LoadWith<City>(c => c.Regiogroup1);
             dc.LoadOptions = lo;
-            City result = (from c in dc.Cities
-                           where c.ID == citynr
-                           select c).Single();
-            return result;
+            return (from c in dc.Cities
+                    where c.ID == citynr
+                    select c).Single();
         }
 
         public void UpdateIBase(CustIBaseView data)
@@ -163,7 +162,6 @@ namespace SolreRel.Service
             string user = client.GetUserId();
             assignmentAction(AssignmentAction.Insert, user, DateTime.Now, newAssignment);
 
-            client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
             AssignmentIBaseView assignmentIBase = (from av in dc.AssignmentIBaseViews
                                                    where av.Id == newAssignment.Id
                                                    select av).Single();
@@ -221,7 +219,7 @@ namespace SolreRel.Service
                 foreach (CustIBaseView cv in ibases)
                 {
                     IEnumerable<Assignment> doublecheck = from c in cv.Assignments
-                                                          where c.State == 1
+                                                          where c.State == (int)AssignmentState.Open
                                                           select c;
                     if (doublecheck.Count() == 0)
                         iBases.Add(cv);
@@ -251,15 +249,13 @@ namespace SolreRel.Service
                                                    select aib).Single();
                 foreach (IAPlanCallback iac in callbacks.Values.ToList())
                 {
-                    client = iac;
-                    client.OnCreateAssignmentCallback(assignIBase, false);
+                    iac.OnCreateAssignmentCallback(assignIBase, false);
                 }
             }
 
             foreach (IAPlanCallback iac in callbacks.Values.ToList())
             {
-                client = iac;
-                client.OnHeatmapUpdate(hmActuals);
+                iac.OnHeatmapUpdate(hmActuals);
             }
         }
 
@@ -365,8 +361,8 @@ namespace SolreRel.Service
             a.IBase = ibase;
             a.FromDate = DateTime.MaxValue;
             a.ToDate = DateTime.MaxValue;
-            a.Type = 2;
-            a.State = 1;
+            a.Type = (short)AssignmentType.failure;
+            a.State = (int)AssignmentState.Open;
             a.fix = true;
             InsertAssignment(a);
 
@@ -478,8 +474,7 @@ namespace SolreRel.Service
             }
 
             
-            HeatMapViewModel[] heatmapsRet = heatMaps.Values.ToArray();
-            return heatmapsRet;
+            return heatMaps.Values.ToArray();
         }
 
         public HeatMapViewModel GetOpenCustomersDetail(HeatMapViewModel h)
@@ -655,7 +650,7 @@ namespace SolreRel.Service
             IAPlanCallback client;
             foreach (AssignmentUndoRedo u in act)
             {
-                if ((int)u.Action == (int)AssignmentAction.Update)
+                if (u.Action == (int)AssignmentAction.Update)
                 {
                     Assignment affectedOld = (from a in dc.Assignments
                                               where a.Id == u.Id
@@ -691,10 +686,10 @@ namespace SolreRel.Service
                     u.ToDate = affectedNew.ToDate;
                     u.Type = affectedNew.Type;
                 }
-                if ((int)u.Action == (int)AssignmentAction.Insert || (int)u.Action == (int)AssignmentAction.Delete)
+                if (u.Action == (int)AssignmentAction.Insert || u.Action == (int)AssignmentAction.Delete)
                 {
-                    if ((undo && (int)u.Action == (int)AssignmentAction.Insert) 
-                        || (!undo && (int)u.Action == (int)AssignmentAction.Delete))
+                    if ((undo && u.Action == (int)AssignmentAction.Insert) 
+                        || (!undo && u.Action == (int)AssignmentAction.Delete))
                     {
                         Assignment affectedNew = (from a in dc.Assignments
                                                   where a.Id == u.Id
