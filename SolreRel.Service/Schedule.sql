@@ -1,5 +1,5 @@
 -- The "Schedule" database of the service (MariaDB), with the user of the
--- ScheduleConnectionString3 setting. Run: mysql < 004_SolreRelService/Schedule.sql
+-- ScheduleConnectionString3 setting. Run: mysql < SolreRel.Service/Schedule.sql
 CREATE DATABASE IF NOT EXISTS Schedule CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'appuser'@'localhost';
 GRANT ALL ON Schedule.* TO 'appuser'@'localhost';
