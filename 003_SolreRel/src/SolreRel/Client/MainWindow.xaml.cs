@@ -34,7 +34,7 @@ namespace SolreRel.Client
 
             // Without network or name resolution the lookup fails; the map then serves from its
             // cache.
-            try { var Host = Dns.GetHostEntry("www.google.com"); }
+            try { Dns.GetHostEntry("www.google.com"); }
             catch (System.Net.Sockets.SocketException) { }
             // Initialisér kort
             GMapControl.Manager.Mode = GMap.NET.AccessMode.ServerAndCache;
@@ -76,7 +76,7 @@ namespace SolreRel.Client
             {
                 if(ViewModel.ViewModelLocator.MainStatic.OpenFailureCollectionView.CurrentItem != null)
                 {
-                    Border borderEl = FindAnchestor<Border>((DependencyObject) e.OriginalSource);
+                    Border borderEl = FindAncestor<Border>((DependencyObject) e.OriginalSource);
                     
                     // The drop target must read the data under the "failure" format to receive the
                     // current open failure.
@@ -90,7 +90,7 @@ namespace SolreRel.Client
         /// Walks up the visual tree, starting with the element itself, and returns the first match
         /// of type T, or null when the root is passed without a match.
         /// </summary>
-        private static T FindAnchestor<T>(DependencyObject current)
+        private static T FindAncestor<T>(DependencyObject current)
         where T : DependencyObject
         {
             do
@@ -115,7 +115,7 @@ namespace SolreRel.Client
             {
                 if (ViewModel.ViewModelLocator.MainStatic.CustomerCollectionView.CurrentItem != null)
                 {
-                    Border borderEl = FindAnchestor<Border>((DependencyObject) e.OriginalSource);
+                    Border borderEl = FindAncestor<Border>((DependencyObject) e.OriginalSource);
                     // The current customer is carried under the "assignment" format, separate from
                     // the "failure" drags.
                     DataObject dragObject = new DataObject("assignment", ViewModel.ViewModelLocator.MainStatic.CustomerCollectionView.CurrentItem);
@@ -135,10 +135,10 @@ namespace SolreRel.Client
 
             IInputElement e2 = (IInputElement)sender;
             Point point = e.GetPosition(e2);
-            // setPaning must run before the thread starts so that pan is already true when
+            // setPanning must run before the thread starts so that pan is already true when
             // doPanning first checks it; otherwise the loop could exit at once and no pan vector
             // would be sent.
-            setPaning(sender, point);
+            setPanning(sender, point);
             // Captured, so the button-up reaches the ellipse even when released outside it.
             ((UIElement)sender).CaptureMouse();
 
@@ -153,7 +153,7 @@ namespace SolreRel.Client
 
                 IInputElement e2 = (IInputElement)sender;
                 Point point = e.GetPosition(e2);
-                setPaning(sender, point);
+                setPanning(sender, point);
 
 
             }
@@ -161,7 +161,7 @@ namespace SolreRel.Client
             
         }
 
-        private void setPaning(object sender, Point panpoint)
+        private void setPanning(object sender, Point panpoint)
         {
             Ellipse ellipse = (Ellipse)sender;
 
@@ -231,7 +231,7 @@ namespace SolreRel.Client
             ViewModel.CustIBaseViewModel item = (ViewModel.CustIBaseViewModel)e.NewValue;
             if (item != null)
             {
-                GMap.NET.GeoCoderStatusCode res = GMapControl.SetCurrentPositionByKeywords(item.IBaseAdress); 
+                GMapControl.SetCurrentPositionByKeywords(item.IBaseAdress);
                 //Sætter position af map til lokationen for kunden hvia ibase addressen
             }
             
