@@ -239,10 +239,8 @@ namespace SolreRel.Client
 
                     CaptureMouse();
 
-                    Vector distance = new Vector();
-
                     //Calculate distance from previous mouseevent to current. Mouseevent sometimes arrives later than it should.
-                    distance = p - LastMousePosition;
+                    Vector distance = p - LastMousePosition;
 
                     // Cancels the vertical part of the move if it would take the offset above the
                     // top edge.
@@ -383,14 +381,14 @@ namespace SolreRel.Client
             Border b = (Border)sender;
             AssignmentViewModel a = (AssignmentViewModel)b.DataContext;
 
-            // Assignments of type 5 cannot be picked up or dragged.
-            if (a.Type == 5)
+            // Bars cannot be picked up or dragged.
+            if (a.Type == (int)AssignmentType.bar)
                 return;
 
             origPos = e.GetPosition(AssignmentCanvas);
 
             drag = 1;
-            draggedAssignment = (AssignmentViewModel)b.DataContext;
+            draggedAssignment = a;
 
             // The broadcast also reaches OnZoomMessage, which scrolls to the clicked assignment if
             // it lies outside the view.
@@ -430,43 +428,43 @@ namespace SolreRel.Client
             //e: relative mouse coordinates | e.Data returns the dragged Ibase
             if (e.Data.GetDataPresent("failure") || e.Data.GetDataPresent("assignment"))
             {
-                CustIBaseViewModel IBase;
+                CustIBaseViewModel custIBase;
 
                 Point mousePos = e.GetPosition((AssignmentsList));
                 AssignmentViewModel a = new AssignmentViewModel(ViewModelLocator.MainStatic);
-                // Faults become type 2 and leave the open-fault list; imported installations
-                // become type 1.
+                // Faults become failures and leave the open-fault list; imported installations
+                // become maintenance.
                 if (e.Data.GetDataPresent("failure"))
                 {
                     // drag and drop came from failures
-                    IBase = e.Data.GetData("failure") as CustIBaseViewModel;
-                    a.Type = 2;
-                    ViewModelLocator.MainStatic.RemoveOpenFailure(IBase.Model.Ibase);
+                    custIBase = e.Data.GetData("failure") as CustIBaseViewModel;
+                    a.Type = (int)AssignmentType.failure;
+                    ViewModelLocator.MainStatic.RemoveOpenFailure(custIBase.Model.Ibase);
                 }
                 else
                 {
                     // otherwise we come from imported ibases
-                    IBase = e.Data.GetData("assignment") as CustIBaseViewModel;
-                    a.Type = 1;
+                    custIBase = e.Data.GetData("assignment") as CustIBaseViewModel;
+                    a.Type = (int)AssignmentType.maintenance;
                 }
 
 
 
-                a.Model.CCity = IBase.Model.City;
-                a.Model.CHNr = IBase.Model.HNr;
-                a.Model.City = IBase.Model.IBaseCity;
-                a.Model.CPost_code = IBase.Model.Post_code;
-                a.Model.CStreet = IBase.Model.Street;
+                a.Model.CCity = custIBase.Model.City;
+                a.Model.CHNr = custIBase.Model.HNr;
+                a.Model.City = custIBase.Model.IBaseCity;
+                a.Model.CPost_code = custIBase.Model.Post_code;
+                a.Model.CStreet = custIBase.Model.Street;
                 a.Model.fix = false;
-                a.Model.HNr = IBase.Model.IBaseHNr;
-                a.Model.Ibase = IBase.Model.Ibase;
-                a.Model.Info = IBase.Model.Info;
+                a.Model.HNr = custIBase.Model.IBaseHNr;
+                a.Model.Ibase = custIBase.Model.Ibase;
+                a.Model.Info = custIBase.Model.Info;
                 a.IsSelected = true;
-                a.Model.Name = IBase.Model.Name;
-                a.Model.Phone = IBase.Model.Phone;
-                a.Model.Post_code = IBase.Model.IBasePostCode;
+                a.Model.Name = custIBase.Model.Name;
+                a.Model.Phone = custIBase.Model.Phone;
+                a.Model.Post_code = custIBase.Model.IBasePostCode;
                 a.State = AssignmentState.ToDo;
-                a.Model.Street = IBase.Model.IBaseStreet;
+                a.Model.Street = custIBase.Model.IBaseStreet;
                 a.Duration = ViewModelLocator.MainStatic.DefaultAssignmentDuration;
                 a.Height = ViewModelLocator.MainStatic.ElementHeight;
                 // Drop position in canvas coordinates, centred on the mouse with the new

@@ -22,7 +22,7 @@ namespace SolreRel.ViewModel
             : base()
         {
             src = main;
-            Type = 1;
+            Type = (int)AssignmentType.maintenance;
             State = AssignmentState.Open;
             Opacity = 1;
             fontsize = 11;
@@ -81,19 +81,19 @@ namespace SolreRel.ViewModel
                     return Brushes.Red;
                 }
                 SolidColorBrush solidBrush = new SolidColorBrush();
-                if (Type == 3)
+                if (Type == (int)AssignmentType.help)
                 {
                     solidBrush.Color = new System.Windows.Media.Color() { R = 0, G = 0, B = 0, A = 255 };
                     solidBrush.Opacity = 1;
                     return solidBrush;
                 }
-                if (Type == 5)
+                if (Type == (int)AssignmentType.bar)
                 {
                     solidBrush.Color = new System.Windows.Media.Color() { R = 255, G = 255, B = 255, A = 255 };
                     solidBrush.Opacity = 1;
                     return solidBrush;
                 }
-                if (Type == 2)
+                if (Type == (int)AssignmentType.failure)
                 {
                     // Alpha 100 makes this border partly transparent.
                     solidBrush.Color = new System.Windows.Media.Color() { R = 237, G = 242, B = 152, A = 100 };
@@ -110,12 +110,12 @@ namespace SolreRel.ViewModel
             get
             {
                 SolidColorBrush solidBrush = new SolidColorBrush();
-                if (Type == 5)
+                if (Type == (int)AssignmentType.bar)
                 {
                     solidBrush.Color = new System.Windows.Media.Color() { A = 255, B = 245, G = 245, R = 245 };
                     return solidBrush;
                 }
-                if (Type == 2)
+                if (Type == (int)AssignmentType.failure)
                 {
                     solidBrush.Color = new System.Windows.Media.Color() { R = 235, G = 229, B = 255, A = 255 };
                     solidBrush.Opacity = 1;
@@ -216,8 +216,8 @@ namespace SolreRel.ViewModel
         /// </summary>
         private double dayWidth()
         {
-            TimeSpan endTime = src.EndTimePerDay.Subtract(src.StartTimePerDay);
-            var day = ((endTime.Hours * 60) + endTime.Minutes) * src.PixelPerMinute;
+            TimeSpan workingday = src.EndTimePerDay.Subtract(src.StartTimePerDay);
+            var day = ((workingday.Hours * 60) + workingday.Minutes) * src.PixelPerMinute;
             day = day + src.DistancePixel;
             return day;
         }
@@ -243,8 +243,7 @@ namespace SolreRel.ViewModel
                     double weeks;
                     double modpixel;
 
-                    var daynumberfrom = (int)this.Model.FromDate.DayOfWeek;
-                    var daynumberto = (int)src.StartDate.DayOfWeek;
+                    var daynumberstart = (int)src.StartDate.DayOfWeek;
                     // Each whole column is one working day. Every 5 columns adds 2 weekend days,
                     // plus 2 more if the column count passes Friday. Example: StartDate on a
                     // Thursday, x = 1200 at 560 px gives 2 columns, 80 px left. 4 + 2 > 5, so 4
@@ -256,7 +255,7 @@ namespace SolreRel.ViewModel
 
                         weeks = Math.Floor(days / 5);
 
-                        if (daynumberto + (days - weeks * 5) > 5)
+                        if (daynumberstart + (days - weeks * 5) > 5)
                             weeks++;
 
                         days += weeks * 2;
@@ -271,7 +270,7 @@ namespace SolreRel.ViewModel
 
                         weeks = Math.Floor(Math.Abs(days / 5));
 
-                        if (daynumberto + (days + weeks * 5) <= 1)
+                        if (daynumberstart + (days + weeks * 5) <= 1)
                             weeks++;
 
                         days = days - weeks * 2 - 1;
@@ -538,8 +537,8 @@ namespace SolreRel.ViewModel
             {
                 switch (Type)
                 {
-                    case 2: return "Failure";
-                    case 1: return "Maintenance";
+                    case (int)AssignmentType.failure: return "Failure";
+                    case (int)AssignmentType.maintenance: return "Maintenance";
                     default: return "";
                 }
             }

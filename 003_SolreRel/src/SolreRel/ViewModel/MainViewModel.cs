@@ -589,16 +589,16 @@ namespace SolreRel.ViewModel
         /// </summary>
         private void selectAssignmentFromCurrentCustomer(CustIBaseView vm)
         {
-            DateTime a = DateTime.MinValue;
+            DateTime latestFrom = DateTime.MinValue;
             Assignment ass = null;
             
             foreach (Assignment item in vm.Assignments)
             {
                 if (!(item.FromDate.Year == 9999))
                 {
-                    if (item.FromDate > a)
+                    if (item.FromDate > latestFrom)
                     {
-                        a = item.FromDate;
+                        latestFrom = item.FromDate;
                         ass = item;
                     }
                 }
@@ -639,11 +639,9 @@ namespace SolreRel.ViewModel
         /// </summary>
         public EmployeeViewmodel GetEmployeebyY(double y)
         {
-            int node = 1;
-            EmployeeViewmodel cc = null;
             double s = this.ElementDistance + this.ElementHeight;
             y = y + this.ElementHeight;
-            node = (int)Math.Round(y / s);
+            int node = (int)Math.Round(y / s);
             // The row is clamped to 1..Count. With no employees, the row is 1 and the method
             // returns null. It also returns null when no PosNr matches.
             if (node > this.Employees.Count)
@@ -656,7 +654,7 @@ namespace SolreRel.ViewModel
                 if (c.PosNr == node)
                     return c;   
             }
-            return cc;
+            return null;
         }
 
         /// <summary>
@@ -700,8 +698,8 @@ namespace SolreRel.ViewModel
         }
 
         /// <summary>
-        /// Odd rows get a full-width stripe (Type 5). Then two passes of 49 days each, forward from
-        /// StartDate and backward from the day before, add day lines (Type 3) and labels (Type 4)
+        /// Odd rows get a full-width stripe (bar). Then two passes of 49 days each, forward from
+        /// StartDate and backward from the day before, add day lines (help) and labels (text)
         /// at the day's start hour, 12:00, 16:00 and the end hour. Weekends are skipped.
         /// </summary>
         private void generateBackgroundLines()
@@ -715,14 +713,14 @@ namespace SolreRel.ViewModel
             {
                 if (item.PosNr % 2 != 0)
                 {
-                    DateTime ds = new DateTime(2009, 1, 1, 0, 0, 0);
-                    DateTime us = new DateTime(2012, 12, 31, 0, 0, 0);
+                    DateTime stripeFrom = new DateTime(2009, 1, 1, 0, 0, 0);
+                    DateTime stripeTo = new DateTime(2012, 12, 31, 0, 0, 0);
                     AssignmentViewModel avm1 = new AssignmentViewModel(this);
-                    avm1.From = ds;
-                    avm1.To = us;
+                    avm1.From = stripeFrom;
+                    avm1.To = stripeTo;
                     avm1.Height = ElementHeight;
                     avm1.Y = item.Y;
-                    avm1.Type = 5;
+                    avm1.Type = (int)AssignmentType.bar;
                     this.Assignments.Add(avm1);
                 }
               
@@ -730,10 +728,10 @@ namespace SolreRel.ViewModel
 
 
             //Oben und unten Linien
-            for (int v = 1; v <= 2; v++)
+            for (int pass = 1; pass <= 2; pass++)
             {
                 date = this.StartDate;
-                if (v == 2)
+                if (pass == 2)
                     date = this.StartDate.AddDays(-1);
 
                 for (int i = 1; i < 50; i++)
@@ -742,72 +740,72 @@ namespace SolreRel.ViewModel
                     {
                         // Only whole hours are used, so a start or end time with minutes is shown
                         // at the full hour.
-                        DateTime ds = new DateTime(date.Year, date.Month, date.Day, this.StartTimePerDay.Hours,0,0);
-                        DateTime us = new DateTime(date.Year, date.Month, date.Day, this.EndTimePerDay.Hours, 0, 0);
-                        DateTime d5 = new DateTime(date.Year, date.Month, date.Day, 12, 0, 0);
-                        DateTime d6 = new DateTime(date.Year, date.Month, date.Day, 16, 0, 0);
+                        DateTime dayStart = new DateTime(date.Year, date.Month, date.Day, this.StartTimePerDay.Hours,0,0);
+                        DateTime dayEnd = new DateTime(date.Year, date.Month, date.Day, this.EndTimePerDay.Hours, 0, 0);
+                        DateTime noon = new DateTime(date.Year, date.Month, date.Day, 12, 0, 0);
+                        DateTime afternoon = new DateTime(date.Year, date.Month, date.Day, 16, 0, 0);
 
                         
                         //Vertikale Linien im Hintergrund
                         AssignmentViewModel avm = new AssignmentViewModel(this);
-                        avm.From = ds;
-                        avm.Type = 3;
+                        avm.From = dayStart;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 0;
                         avm.Width = 1;
                         avm.Height = 3000;
                         this.Assignments.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = us;
-                        avm.Type = 3;
+                        avm.From = dayEnd;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 0;
                         avm.Width = 1;
                         avm.Height = 3000;
                         this.Assignments.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d5;
-                        avm.Type = 3;
+                        avm.From = noon;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 0;
                         avm.Width = 1;
                         avm.Height = 3000;
                         this.Assignments.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d6;
-                        avm.Type = 3;
+                        avm.From = afternoon;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 0;
                         avm.Width = 1;
                         avm.Height = 3000;
                         this.Assignments.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = ds;
-                        avm.Type = 3;
+                        avm.From = dayStart;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 35;
                         avm.Width = 1;
                         avm.Height = 50;
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d5;
-                        avm.Type = 3;
+                        avm.From = noon;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 35;
                         avm.Width = 1;
                         avm.Height = 50;
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d6;
-                        avm.Type = 3;
+                        avm.From = afternoon;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 35;
                         avm.Width = 1;
                         avm.Height = 50;
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = us;
-                        avm.Type = 3;
+                        avm.From = dayEnd;
+                        avm.Type = (int)AssignmentType.help;
                         avm.Y = 35;
                         avm.Width = 1;
                         avm.Height = 3000;
@@ -815,53 +813,53 @@ namespace SolreRel.ViewModel
 
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = ds;
-                        avm.Type = 4;
+                        avm.From = dayStart;
+                        avm.Type = (int)AssignmentType.text;
                         avm.Y = 23;
                         avm.Width = 50;
                         avm.Height = 25;
-                        avm.Timelinetext = ds.Hour.ToString() + ":00";
+                        avm.Timelinetext = dayStart.Hour.ToString() + ":00";
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d5;
-                        avm.Type = 4;
+                        avm.From = noon;
+                        avm.Type = (int)AssignmentType.text;
                         avm.Y = 23;
                         avm.Width = 50;
                         avm.Height = 25;
-                        avm.Timelinetext = d5.Hour.ToString() + ":00";
+                        avm.Timelinetext = noon.Hour.ToString() + ":00";
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = d6;
-                        avm.Type = 4;
+                        avm.From = afternoon;
+                        avm.Type = (int)AssignmentType.text;
                         avm.Y = 23;
                         avm.Width = 50;
                         avm.Height = 25;
-                        avm.Timelinetext = d6.Hour.ToString() + ":00";
+                        avm.Timelinetext = afternoon.Hour.ToString() + ":00";
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = us;
-                        avm.Type = 4;
+                        avm.From = dayEnd;
+                        avm.Type = (int)AssignmentType.text;
                         avm.Y = 23;
                         avm.Width = 50;
                         avm.Height = 25;
-                        avm.Timelinetext = us.Hour.ToString() + ":00";
+                        avm.Timelinetext = dayEnd.Hour.ToString() + ":00";
                         this.TimelineData.Add(avm);
 
                         avm = new AssignmentViewModel(this);
-                        avm.From = ds;
-                        avm.Type = 4;
+                        avm.From = dayStart;
+                        avm.Type = (int)AssignmentType.text;
                         avm.Y = 0;
                         avm.Width = 150;
                         avm.Height = 25;
                         avm.Fontsize = 14;
-                        avm.Timelinetext = ds.ToShortDateString();
+                        avm.Timelinetext = dayStart.ToShortDateString();
                         this.TimelineData.Add(avm);
 
                     }
-                    if (v == 1)
+                    if (pass == 1)
                         date = date.AddDays(1);
                     else
                         date = date.AddDays(-1);
@@ -876,7 +874,7 @@ namespace SolreRel.ViewModel
     
         public void OnUserUpdated(string usr, string name,Int32 inactivity)
         {
-            Boolean uuid=false;
+            Boolean found=false;
             UserViewModel uv;
             
             // An existing user is updated; otherwise a new entry is added.
@@ -885,13 +883,13 @@ namespace SolreRel.ViewModel
                 uv = item;
                 if (uv.User == usr)
                 {
-                    uuid = true;
+                    found = true;
                     uv.Name = name;
                     uv.InactiveMinutes = inactivity;
                 }
             }
 
-            if (!uuid)
+            if (!found)
             {
                 uv = new UserViewModel(this);
                 uv.User = usr;
@@ -926,11 +924,11 @@ namespace SolreRel.ViewModel
             
             foreach (CustIBaseView item in cust)
             {
-                CustIBaseViewModel avm = new CustIBaseViewModel(item);
-                avm.Model.Assignments = item.Assignments;
+                CustIBaseViewModel cvm = new CustIBaseViewModel(item);
+                cvm.Model.Assignments = item.Assignments;
 
                 var newass = new ObservableCollection<AssignmentViewModel>();
-                var orderedOldAss = from a in avm.Model.Assignments orderby a.FromDate descending select a;
+                var orderedOldAss = from a in cvm.Model.Assignments orderby a.FromDate descending select a;
                
                 foreach (Assignment ass in orderedOldAss)
                 {
@@ -938,37 +936,37 @@ namespace SolreRel.ViewModel
 
                     if (ass.Employee != null)
                     {
-                        AssignmentViewModel avm2 = new AssignmentViewModel(this);
+                        AssignmentViewModel avm = new AssignmentViewModel(this);
                         // Throws if the employee is not a loaded technician.
-                        avm2.Employee = Employeedict[ass.Employee];
-                        avm2.From = ass.FromDate;
-                        avm2.To = ass.ToDate;
-                        avm2.Type = ass.Type;
-                        avm2.Model.Id = ass.Id;
-                        avm2.Model.Ibase = item.Ibase;
-                        avm2.State = (AssignmentState)ass.State;
+                        avm.Employee = Employeedict[ass.Employee];
+                        avm.From = ass.FromDate;
+                        avm.To = ass.ToDate;
+                        avm.Type = ass.Type;
+                        avm.Model.Id = ass.Id;
+                        avm.Model.Ibase = item.Ibase;
+                        avm.State = (AssignmentState)ass.State;
 
-                        avm2.PropertyChanged += this.Assignment_PropertyChanged;
-                        newass.Add(avm2);
+                        avm.PropertyChanged += this.Assignment_PropertyChanged;
+                        newass.Add(avm);
                         // The previously selected assignment is carried into the new result so its
                         // list can keep the selection. Only the list that holds it moves to it.
                         if (this._actualSelectedAssignment != null)
                         {
-                            if (avm2.Model.Id == this._actualSelectedAssignment.Model.Id)
+                            if (avm.Model.Id == this._actualSelectedAssignment.Model.Id)
                             {
-                                av = avm2;
+                                av = avm;
                             }
                         }
                     }
                 }
-                avm.AssignmentCollectionView = new ListCollectionView(newass);
+                cvm.AssignmentCollectionView = new ListCollectionView(newass);
                 if (av != null && newass.Contains(av))
-                    avm.AssignmentCollectionView.MoveCurrentTo(av);
+                    cvm.AssignmentCollectionView.MoveCurrentTo(av);
 
-                avm.AssignmentCollectionView.CurrentChanged += this.AssignmentCollectionView_CurrentChanged;
-                avm.AssignmentViewmodels = newass;
-                avm.Model = item;
-                cust2.Add(avm);
+                cvm.AssignmentCollectionView.CurrentChanged += this.AssignmentCollectionView_CurrentChanged;
+                cvm.AssignmentViewmodels = newass;
+                cvm.Model = item;
+                cust2.Add(cvm);
             }
 
             this.Customers = cust2;
@@ -1001,17 +999,17 @@ namespace SolreRel.ViewModel
                 if (view.CurrentItem.GetType().ToString() == "SolreRel.ViewModel.AssignmentViewModel")
                 {
                     AssignmentViewModel item = (AssignmentViewModel)view.CurrentItem;
-                    Boolean b = false;
+                    Boolean otherAssignment = false;
                     if (this._actualSelectedAssignment != null && item.Model != null)
                     {
                         if (!(item.Model.Id == this._actualSelectedAssignment.Model.Id))
                         {
-                            b = true;
+                            otherAssignment = true;
                         }
                     }
                     else
-                        b = true;
-                    if (b) 
+                        otherAssignment = true;
+                    if (otherAssignment) 
                     {
                         this.selectAssignment(item.GetAssignmentObject());
                     }
@@ -1050,10 +1048,10 @@ namespace SolreRel.ViewModel
             this._undohelp = true;
             try
             {
-                // Action 2 moves an existing assignment back to its stored values. An undone
-                // action 1 or a redone action 3 removes it locally. Any other combination changes
+                // An update moves an existing assignment back to its stored values. An undone
+                // insert or a redone delete removes it locally. Any other combination changes
                 // nothing here.
-                if (a.Action == 2)
+                if (a.Action == (int)AssignmentAction.Update)
                 {
                     //transfer operation
                     AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
@@ -1068,7 +1066,7 @@ namespace SolreRel.ViewModel
                 }
                 else
                 {
-                    if ((a.Undo && a.Action == 1) || (!a.Undo && a.Action == 3))
+                    if ((a.Undo && a.Action == (int)AssignmentAction.Insert) || (!a.Undo && a.Action == (int)AssignmentAction.Delete))
                     {
                         AssignmentViewModel avm = ViewModelLocator.MainStatic.Assignmentdict[a.Id];
                         this.executeRemoveAssignmentCommand(avm);
@@ -1101,10 +1099,9 @@ namespace SolreRel.ViewModel
                         av.Opacity = a.Opacity;
                         foreach (CustIBaseViewModel item in Customers)
                         {
-                            CustIBaseViewModel c = (CustIBaseViewModel)item;
-                            if ( c.Model.Ibase == av.Model.Ibase)
+                            if ( item.Model.Ibase == av.Model.Ibase)
                             {
-                                foreach (AssignmentViewModel ass in c.AssignmentViewmodels)
+                                foreach (AssignmentViewModel ass in item.AssignmentViewmodels)
                                 {
                                     if (ass.Model.Id == av.Model.Id)
                                     {
@@ -1124,10 +1121,9 @@ namespace SolreRel.ViewModel
                         ViewModelLocator.MainStatic.Assignments.Add(av);
                         foreach (CustIBaseViewModel item in Customers)
                         {
-                            CustIBaseViewModel c = (CustIBaseViewModel)item;
-                            if (c.Model.Ibase == av.Model.Ibase)
+                            if (item.Model.Ibase == av.Model.Ibase)
                             {
-                                c.AssignmentViewmodels.Add(av);
+                                item.AssignmentViewmodels.Add(av);
                             }
                         }
                     }
