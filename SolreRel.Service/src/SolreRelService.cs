@@ -199,17 +199,17 @@ namespace SolreRel.Service
         {
             DataClassesDataContext dc = new DataClassesDataContext();
             List<CustIBaseView> iBases = new List<CustIBaseView>();
-            int anzIbases = 0;
+            int numberOfIbases = 0;
             foreach (HeatMapViewModel h in cust)
             {
-                anzIbases += h.NumberOfCustomers;
+                numberOfIbases += h.NumberOfCustomers;
             }
 
-            DateTime dueDate = StartDate.AddDays(anzIbases);
+            DateTime dueDate = StartDate.AddDays(numberOfIbases);
             Routeplan rp = new Routeplan(StartDate, dueDate, beginTime, endTime);
-            var assigm = (from a in dc.Assignments
-                          where a.ToDate >= StartDate
-                          select a);
+            var assignments = (from a in dc.Assignments
+                               where a.ToDate >= StartDate
+                               select a);
             foreach (HeatMapViewModel h in cust)
             {
                 var ibases = (from c in dc.CustIBaseViews
@@ -226,7 +226,7 @@ namespace SolreRel.Service
                 }
             }
             
-            rp.GenerateRoutes(assigm);
+            rp.GenerateRoutes(assignments);
             rp.CreatePendingtours(iBases, StartDate);
             rp.DeleteEmptyRoutes();
             IAPlanCallback client = OperationContext.Current.GetCallbackChannel<IAPlanCallback>();
@@ -278,12 +278,12 @@ namespace SolreRel.Service
                 dc.Assignments.DeleteAllOnSubmit(assignments);
                 dc.SubmitChanges();
             }
-            var assbase = from a in dc.AssignmentIBaseViews
-                          select a;
-            ObservableCollection<AssignmentIBaseView> alass = new ObservableCollection<AssignmentIBaseView>(assbase.ToArray());
+            var assignmentViews = from a in dc.AssignmentIBaseViews
+                                  select a;
+            ObservableCollection<AssignmentIBaseView> allAssignments = new ObservableCollection<AssignmentIBaseView>(assignmentViews.ToArray());
             foreach ( IAPlanCallback iac in callbacks.Values.ToList() )
             {
-                iac.OnGetAssignmentsFinished(alass);
+                iac.OnGetAssignmentsFinished(allAssignments);
             }
         }
 
@@ -634,18 +634,18 @@ namespace SolreRel.Service
         public void UndoRedo(bool undo)
         {
             DataClassesDataContext dc = new DataClassesDataContext();
-            DateTime maxdat;
+            DateTime actionDate;
             string user = OperationContext.Current.GetCallbackChannel<IAPlanCallback>().GetUserId();
             if (undo)
-                maxdat = (from a in dc.AssignmentUndoRedos 
-                          where a.ActionUser == user && a.Undo == undo
-                          select a.ActionDate).Max();
+                actionDate = (from a in dc.AssignmentUndoRedos 
+                              where a.ActionUser == user && a.Undo == undo
+                              select a.ActionDate).Max();
             else
-                maxdat = (from a in dc.AssignmentUndoRedos
-                          where a.ActionUser == user && a.Undo == undo
-                          select a.ActionDate).Min();
+                actionDate = (from a in dc.AssignmentUndoRedos
+                              where a.ActionUser == user && a.Undo == undo
+                              select a.ActionDate).Min();
             var act = from a in dc.AssignmentUndoRedos
-                      where a.ActionUser == user && a.ActionDate == maxdat && a.Undo == undo
+                      where a.ActionUser == user && a.ActionDate == actionDate && a.Undo == undo
                       select a;
             IAPlanCallback client;
             foreach (AssignmentUndoRedo u in act)
