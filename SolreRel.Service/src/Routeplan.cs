@@ -249,7 +249,7 @@ namespace SolreRel.Service
         /// Same as CalculateSavings, but it recomputes every saving on each pass, so values reflect
         /// the current routes after each merge.
         /// </summary>
-        public void CalculateSavings2()
+        public void CalculateSavingsEachPass()
         {
             savings = new double[routes.Count, routes.Count];
             bool[,] used = new bool[routes.Count, routes.Count];
