@@ -103,7 +103,7 @@ namespace SolreRel.Service
                 else
                     a.Id = 1;
                 a.Type = (short)AssignmentType.maintenance;
-                a.State = (short)state;
+                a.State = (int)state;
                 Assignments.Add(a);
                 db.Assignments.InsertOnSubmit(a);
                 db.SubmitChanges();
